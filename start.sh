@@ -1,5 +1,4 @@
 #!/bin/bash
-# 构建并启动订单列表页：MariaDB、Mono的FastCGI服务器、nginx（127.0.0.1:8080）
 set -e
 cd "$(dirname "$0")"
 dotnet build src

@@ -1,12 +1,10 @@
--- 订单列表页用到的表（MariaDB）
-CREATE DATABASE mttShop DEFAULT CHARSET utf8mb4;
-CREATE USER 'mttShop'@'localhost' IDENTIFIED BY 'mttShop';
-GRANT ALL ON mttShop.* TO 'mttShop'@'localhost';
+CREATE DATABASE mttShop;
+GRANT ALL ON mttShop.* TO mttShop@localhost IDENTIFIED BY 'mttShop';
 USE mttShop;
-CREATE TABLE BaseTable (BaseType VARCHAR(10), BaseNo VARCHAR(10), BaseName VARCHAR(50));
-INSERT INTO BaseTable VALUES ('05','1','未付款'), ('05','2','已付款'), ('05','3','已发货'), ('05','4','交易完成');
-CREATE TABLE Addr (Aid INT AUTO_INCREMENT PRIMARY KEY, AUserName VARCHAR(50), Amobile VARCHAR(20), Atel VARCHAR(20), Acode VARCHAR(10), Asheng VARCHAR(20), Acity VARCHAR(20), Aadd VARCHAR(200));
-CREATE TABLE shopCart (Sid INT AUTO_INCREMENT PRIMARY KEY, shopNo VARCHAR(30), UserId INT, UserName VARCHAR(50), ShouldPrice DECIMAL(10,2), YunFei DECIMAL(10,2), YfPrice DECIMAL(10,2), SfPrice DECIMAL(10,2), shopStatus VARCHAR(10), AddrId INT, ShopTime DATETIME, EndTime DATETIME);
-CREATE TABLE proInfo (Uid INT AUTO_INCREMENT PRIMARY KEY, proTitle VARCHAR(100), oldPrice DECIMAL(10,2));
+CREATE TABLE BaseTable (BaseType TEXT, BaseNo TEXT, BaseName TEXT);
+INSERT BaseTable VALUES ('05','1','未付款'), ('05','2','已付款'), ('05','3','已发货'), ('05','4','交易完成');
+CREATE TABLE Addr (Aid INT PRIMARY KEY, AUserName TEXT, Amobile TEXT, Atel TEXT, Acode TEXT, Asheng TEXT, Acity TEXT, Aadd TEXT);
+CREATE TABLE shopCart (Sid INT AUTO_INCREMENT PRIMARY KEY, shopNo TEXT, UserId INT, UserName TEXT, ShouldPrice DECIMAL(10,2), YunFei DECIMAL(10,2), YfPrice DECIMAL(10,2), SfPrice DECIMAL(10,2), shopStatus TEXT, AddrId INT, ShopTime DATETIME, EndTime DATETIME);
+CREATE TABLE proInfo (Uid INT PRIMARY KEY, proTitle TEXT, oldPrice DECIMAL(10,2));
 CREATE TABLE detailCart (Sid INT AUTO_INCREMENT PRIMARY KEY, shopId INT, proId INT, BuyNum INT, buyPrice DECIMAL(10,2));
-CREATE TABLE Logs (Lid INT AUTO_INCREMENT PRIMARY KEY, LogText VARCHAR(200), LogType INT, LogTime DATETIME);
+CREATE TABLE Logs (LogText TEXT, LogType INT, LogTime DATETIME);

@@ -24,7 +24,7 @@ namespace SengGuipin
             control.Attributes["onclick"] = "return confirm('" + strMsg + "');";
         }
 
-        //在当前页注册脚本，整页和局部回发都执行
+        //注册到当前页，局部回发时也执行
         private static void RunScript(string strScript)
         {
             Page page = (Page)HttpContext.Current.Handler;

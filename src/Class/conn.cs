@@ -5,7 +5,7 @@ using mttShopBL;
 //后台页面基类
 public class conn : Page
 {
-    //读取web.config中appSettings的值
+    //读取appSettings的值
     public string VarValue(string strName)
     {
         return WebConfigurationManager.AppSettings[strName];

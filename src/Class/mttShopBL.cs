@@ -7,20 +7,17 @@ namespace mttShopBL
 {
     public class clsCommon
     {
-        //执行SQL，参数依次为@p0、@p1…，返回结果表
+        //执行SQL，参数为@p0、@p1…
         public static DataTable RunSql(string strSql, params object[] arrParam)
         {
-            using (MySqlConnection myConn = new MySqlConnection(ConfigurationManager.ConnectionStrings["mttShop"].ConnectionString))
+            MySqlCommand cmd = new MySqlCommand(strSql, new MySqlConnection(ConfigurationManager.ConnectionStrings["mttShop"].ConnectionString));
+            for (int i = 0; i < arrParam.Length; i++)
             {
-                MySqlCommand cmd = new MySqlCommand(strSql, myConn);
-                for (int i = 0; i < arrParam.Length; i++)
-                {
-                    cmd.Parameters.AddWithValue("@p" + i, arrParam[i]);
-                }
-                DataTable dt = new DataTable();
-                new MySqlDataAdapter(cmd).Fill(dt);
-                return dt;
+                cmd.Parameters.AddWithValue("@p" + i, arrParam[i]);
             }
+            DataTable dt = new DataTable();
+            new MySqlDataAdapter(cmd).Fill(dt);
+            return dt;
         }
 
         //统计记录数
@@ -32,7 +29,7 @@ namespace mttShopBL
 
     public class clsDropList
     {
-        //绑定基础表中某类型的选项
+        //绑定某类型的基础数据
         public static void DropBaseTable(ListControl list, string strType)
         {
             list.DataSource = clsCommon.RunSql("SELECT BaseName,BaseNo FROM BaseTable WHERE BaseType=@p0", strType);

@@ -1,6 +1,6 @@
 using System.Web.UI;
 
-//后台工具栏、图片栏控件：本页只声明不使用
+//本页只声明未用的控件
 public class Admin_Controls_CurrTool_Panel : UserControl
 {
 }

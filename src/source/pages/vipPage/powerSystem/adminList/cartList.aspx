@@ -7,11 +7,11 @@
 下单时间 <asp:TextBox ID="Time1" runat="server" /> 至 <asp:TextBox ID="Time2" runat="server" />
 <asp:DropDownList ID="DropshopStatus" runat="server" />
 <asp:Button ID="btnSearch" runat="server" Text="搜索" OnClick="btnSearch_Click" />
-<asp:DataList ID="DataList1" runat="server" Width="100%" OnSelectedIndexChanged="DataList1_SelectedIndexChanged" OnDeleteCommand="DataList1_DeleteCommand">
+<asp:DataList ID="DataList1" runat="server" OnSelectedIndexChanged="DataList1_SelectedIndexChanged" OnDeleteCommand="DataList1_DeleteCommand">
 <ItemTemplate>
-<table width="100%">
+<table>
 <tr>
-<td><asp:Literal ID="Uid" runat="server" Visible="false" Text='<%# Eval("Sid") %>' /><asp:LinkButton ID="btnDetail" runat="server" CommandName="Select" Text='<%# Eval("shopNo") %>' /></td>
+<td><asp:Literal ID="Uid" runat="server" Visible="false" Text='<%# Eval("Sid") %>' /><asp:LinkButton runat="server" CommandName="Select" Text='<%# Eval("shopNo") %>' /></td>
 <td><%# Eval("UserName") %></td>
 <td>应付 <%# Eval("ShouldPrice") %> 运费 <%# Eval("YunFei") %> 已付 <%# Eval("YfPrice") %> 实付 <%# Eval("SfPrice") %></td>
 <td><%# Eval("BaseName") %><asp:Literal ID="LitshopStatus" runat="server" Visible="false" Text='<%# Eval("shopStatus") %>' /></td>
