@@ -175,7 +175,7 @@ public partial class admin_Cart_CartList : conn, IRequiresSessionState
         }
         if (Time2.Text.Trim() != "")
         {
-            DateTime dtEnd = default(DateTime);
+            DateTime dtEnd;
             try
             {
                 dtEnd = Convert.ToDateTime(Time2.Text);
@@ -185,7 +185,7 @@ public partial class admin_Cart_CartList : conn, IRequiresSessionState
                 clsJavaScript.Show("时间格式错误！");
                 return;
             }
-            strWhere += " and shopTime<'" + dtEnd.AddDays(1d).ToString() + "'";
+            strWhere += " and shopTime<'" + dtEnd.AddDays(1).ToString() + "'";
         }
         if (txtSeach.Text.Trim() != "")
         {
